@@ -30,7 +30,7 @@ namespace ImmersiveAudio
             
             // Patching happens only after the bundle is loaded, because every postfix reads
             // assetBundle.
-            Harmony.CreateAndPatchAll(assembly);
+            new Harmony("ExampleAuthor.ImmersiveAudio").PatchAll(assembly);
         }
 
         [HarmonyPatch(typeof(ZSFX), "Awake")]
