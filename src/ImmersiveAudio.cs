@@ -110,22 +110,16 @@ namespace ImmersiveAudio
         private static string GetZSFXName(ZSFX zfx)
         {
             string name = zfx.name;
-            int num = name.IndexOfAny(new char[]
+            int cutIndex = name.IndexOfAny(new char[]
             {
                 '(',
                 ' '
             });
-            bool flag = num != -1;
-            string result;
-            if (flag)
+            if (cutIndex != -1)
             {
-                result = name.Remove(num);
+                return name.Remove(cutIndex);
             }
-            else
-            {
-                result = name;
-            }
-            return result;
+            return name;
         }
     }
 }
