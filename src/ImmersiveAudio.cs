@@ -89,8 +89,8 @@ namespace ImmersiveAudio
 
                         break;
                     case "sfx_goblinbrute_death":
-                        var YaglurthDeathSfx = assetBundle.LoadAsset<AudioClip>("YagluthDeath.mp3");
-                        __instance.m_audioClips = new AudioClip[1] { YaglurthDeathSfx };
+                        var yagluthDeathSfx = assetBundle.LoadAsset<AudioClip>("YagluthDeath.mp3");
+                        __instance.m_audioClips = new AudioClip[1] { yagluthDeathSfx };
                         __instance.m_vol = 2.5f;
                         __instance.m_vol = 5;
                         __instance.m_maxVol = 5;
@@ -107,9 +107,9 @@ namespace ImmersiveAudio
         /// numbered copies still match the cases below. For example, "sfx_crit(Clone)" becomes
         /// "sfx_crit". A name with neither character is returned unchanged.
         /// </summary>
-        private static string GetZSFXName(ZSFX zfx)
+        private static string GetZSFXName(ZSFX zsfx)
         {
-            string name = zfx.name;
+            string name = zsfx.name;
             int cutIndex = name.IndexOfAny(new char[]
             {
                 '(',
